@@ -22,8 +22,10 @@ namespace Callerio.CallerioNet.UdpVersand
         UserMode2 = 13,
         UserMode3 = 14,
         Reboot = 15,
+        LockOperatedWithPinCodeOrTag = 16,
+        LockOperatedByFinger = 17,
         /// <summary>
-        /// The values jump from 15 to 19; 16 to 18 are not defined. A new code must not reuse 19.
+        /// The values jump from 17 to 19; 18 is not defined. A new code must not reuse 19.
         /// </summary>
         Reject = 19,
     };

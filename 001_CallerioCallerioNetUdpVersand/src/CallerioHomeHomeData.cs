@@ -86,7 +86,8 @@ namespace Callerio.CallerioNet.UdpVersand
 
         public override string ToString()
         {
-            return base.ToString();
+            return string.Format("Version:{0} Aktion:{1} uid:{2} fid:{3} Serial:{4} Relay:{5}",
+                version, action, uid, fid, serial, relId);
         }
     }
 }

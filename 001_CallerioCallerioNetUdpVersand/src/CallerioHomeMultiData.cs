@@ -100,7 +100,8 @@ namespace Callerio.CallerioNet.UdpVersand
 
         public override string ToString()
         {
-            return base.ToString();
+            return string.Format("Version:{0} Aktion:{1} uid:{2} User:'{3}' Status:{4} fid:{5} Key:{6} Serial:{7} FsName:'{8}' Input:{9}",
+                version, action, uid, userName, userStatus, fid, keyId, serial, fsName, inputId);
         }
     }
 }

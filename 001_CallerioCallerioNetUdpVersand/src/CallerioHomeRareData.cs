@@ -87,7 +87,8 @@ namespace Callerio.CallerioNet.UdpVersand
 
         public override string ToString()
         {
-            return base.ToString();
+            return string.Format("Version:{0} Aktion:{1} RS485:{2} uid:{3} fid:{4} Relay:{5}",
+                version, action, rs485Addr, uid, fid, relID);
         }
     }
 }

@@ -7,16 +7,6 @@ using System.Text;
 namespace Callerio.CallerioNet.UdpVersand
 {
     /// <summary>
-    /// Identifiers for source and contentswitch
-    /// </summary>
-    public enum UdpSource { CallerioNetTerminalServer, CallerioNetConverterLan, CallerioHomeConverterLan }
-
-    /// <summary>
-    /// Values are stored as single bytes by ToBinaray, so the order of members must not change.
-    /// </summary>
-    public enum UdpTyp { Rare, RareUserDef, Net, Home, Multi }
-
-    /// <summary>
     /// Contains all information of the UDP source
     /// </summary>
     public class UdpVersandSource
@@ -124,7 +114,7 @@ namespace Callerio.CallerioNet.UdpVersand
             src = UdpSource.CallerioNetTerminalServer;
             typ = UdpTyp.Rare;
             sep = '_';
-            userDefFields.Clear();
+            userDefFields = new ArrayList();
         }
 
         /// <summary>

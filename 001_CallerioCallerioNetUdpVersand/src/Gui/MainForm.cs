@@ -761,7 +761,7 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\callerio\VelveLia\Settings" );
             // The address is stored as text, which LoadSettings reads back with
             // IPAddress.TryParse.
-            key.SetValue( RegValListen, addr, RegistryValueKind.String );
+            key.SetValue( RegValListen, addr.ToString(), RegistryValueKind.String );
             key.SetValue( RegValPort, port, RegistryValueKind.DWord );
 
             // Sources mit Einträgen
