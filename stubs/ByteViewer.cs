@@ -2,7 +2,7 @@
 // under Mono. Compiled into the receiver instead of System.Design when not building on Windows.
 // It shows the bytes it was given in a read-only monospaced text view: Hexdump as lines of 16 bytes
 // (offset, hex bytes, printable characters), Ansi as Encoding.Default text, Unicode as
-// Encoding.Unicode text.
+// Encoding.Unicode text, with NULs shown as '.'.
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
@@ -16,9 +16,8 @@ namespace System.ComponentModel.Design
         Unicode = 3,
     }
 
-    public class ByteViewer : Control
+    public class ByteViewer : TextBox
     {
-        private readonly TextBox view;
         private byte[] bytes;
         private DisplayMode mode;
 
@@ -26,36 +25,34 @@ namespace System.ComponentModel.Design
         {
             this.bytes = new byte[0];
             this.mode = DisplayMode.Hexdump;
-            this.view = new TextBox();
-            this.view.Multiline = true;
-            this.view.ReadOnly = true;
-            this.view.ScrollBars = ScrollBars.Both;
-            this.view.WordWrap = false;
-            this.view.Font = new Font(FontFamily.GenericMonospace, 9F);
-            this.view.Dock = DockStyle.Fill;
-            this.Controls.Add(this.view);
+            this.Multiline = true;
+            this.ReadOnly = true;
+            this.ScrollBars = ScrollBars.Both;
+            this.WordWrap = false;
+            this.Font = new Font(FontFamily.GenericMonospace, 9F);
         }
 
         public void SetBytes(byte[] bytes)
         {
             this.bytes = bytes ?? new byte[0];
-            this.view.Text = this.Format();
+            this.Text = this.Format();
         }
 
         public void SetDisplayMode(DisplayMode mode)
         {
             this.mode = mode;
-            this.view.Text = this.Format();
+            this.Text = this.Format();
         }
 
         private string Format()
         {
             switch (this.mode)
             {
+                // A text box ends its text at a NUL, so NULs are shown as '.'.
                 case DisplayMode.Ansi:
-                    return Encoding.Default.GetString(this.bytes);
+                    return Encoding.Default.GetString(this.bytes).Replace('\0', '.');
                 case DisplayMode.Unicode:
-                    return Encoding.Unicode.GetString(this.bytes);
+                    return Encoding.Unicode.GetString(this.bytes).Replace('\0', '.');
             }
 
             StringBuilder sb = new StringBuilder();
