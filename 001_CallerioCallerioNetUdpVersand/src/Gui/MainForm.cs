@@ -716,8 +716,8 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
         /// <param name="e">wird nicht verwendent</param>
         private void ButtonSelectUdpSource_Click( object sender, EventArgs e )
         {
-            // The dialog works on the current senders; they are replaced only on OK.
-            SelectUdpSourceForm form = new SelectUdpSourceForm( this.selectedSources );
+            // The dialog works on a copy of the current senders; they are replaced only on OK.
+            SelectUdpSourceForm form = new SelectUdpSourceForm( new Dictionary<IPAddress, UdpVersandSource>( this.selectedSources ) );
             DialogResult result = form.ShowDialog();
             if( result != DialogResult.OK )
             {
