@@ -113,10 +113,10 @@ static void QueueNotification(int32_t id)
     }
 }
 
-/* Appends the strings, each followed by a NUL, and one more NUL to end the list. */
+/* The strings, each followed by a NUL, and one more NUL to end the list; an empty list is two NULs. */
 static void SetStringList(Blob *b, Blob *const *items, int count)
 {
-    int n = 2;
+    int n = 0 == count ? 4 : 2;
     for (int i = 0; i < count; i++)
     {
         n += items[i]->n;
