@@ -72,6 +72,18 @@ namespace Callerio.Tests
             Assert.True(Ui.Get<bool>(form, "isServerRunning"));
         }
 
+        /// <summary>
+        /// Listens for one terminal server on 127.0.0.1 and waits until its datagram is listed.
+        /// </summary>
+        private MainForm ReceiveOne()
+        {
+            MainForm form = Open();
+            StartWith(form, Source("127.0.0.1", UdpSource.CallerioNetTerminalServer, UdpTyp.Rare));
+            Packets.Send("127.0.0.1", Port, Packets.TsRare());
+            Ui.Until(() => NetList(form).Items.Count == 1);
+            return form;
+        }
+
         private static ListView NetList(MainForm form)
         {
             return Ui.Get<ListView>(form, "listViewResultCallerioNet");
@@ -193,12 +205,9 @@ namespace Callerio.Tests
         [Fact]
         public void A4_StartReceivesOnTheChosenInterfaceAndPortAndStopEndsIt()
         {
-            MainForm form = Open();
-            StartWith(form, Source("127.0.0.1", UdpSource.CallerioNetTerminalServer, UdpTyp.Rare));
+            MainForm form = ReceiveOne();
             UdpVersandReceiver receiver = Ui.Get<UdpVersandReceiver>(form, "udpReceiver");
             Assert.Equal(new IPEndPoint(IPAddress.Loopback, Port), Ui.Get<UdpClient>(receiver, "client").Client.LocalEndPoint);
-            Packets.Send("127.0.0.1", Port, Packets.TsRare());
-            Ui.Until(() => NetList(form).Items.Count == 1);
             Assert.True(Ui.Get<Button>(form, "buttonStop").Enabled);
             Assert.False(Ui.Get<Button>(form, "buttonStart").Enabled);
 
@@ -313,10 +322,7 @@ namespace Callerio.Tests
         [Fact]
         public void A8_RohdatenAnzeigenShowsTheRowsBytesInAllThreeModes()
         {
-            MainForm form = Open();
-            StartWith(form, Source("127.0.0.1", UdpSource.CallerioNetTerminalServer, UdpTyp.Rare));
-            Packets.Send("127.0.0.1", Port, Packets.TsRare());
-            Ui.Until(() => NetList(form).Items.Count == 1);
+            MainForm form = ReceiveOne();
             NetList(form).Items[0].Selected = true;
             var shown = new List<string>();
             string title = null;
@@ -401,10 +407,7 @@ namespace Callerio.Tests
         [Fact]
         public void A11_SpeichernAndLoeschenFollowTheVisibleTabsRows()
         {
-            MainForm form = Open();
-            StartWith(form, Source("127.0.0.1", UdpSource.CallerioNetTerminalServer, UdpTyp.Rare));
-            Packets.Send("127.0.0.1", Port, Packets.TsRare());
-            Ui.Until(() => NetList(form).Items.Count == 1);
+            MainForm form = ReceiveOne();
             TabControl tabs = Ui.Get<TabControl>(form, "tabControlUdpVersandViews");
             Button save = Ui.Get<Button>(form, "buttonSave"), delete = Ui.Get<Button>(form, "buttonDeleteCurView");
             Assert.True(save.Enabled && delete.Enabled);
