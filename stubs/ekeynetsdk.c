@@ -25,7 +25,10 @@ typedef struct { unsigned char *p; int n; } Blob;
 
 typedef struct Message { Blob f[NFIELDS]; int serverSent; struct Message *next; } Message;
 
-typedef struct { int32_t id; Blob name, firstname, lastname, description, personalId; int common; } User;
+/* A user keeps its texts under their field numbers, as a message does. */
+typedef struct { int32_t id; Blob f[NFIELDS]; int common; } User;
+
+static const int UserFields[] = { F_NAME, F_FIRSTNAME, F_LASTNAME, F_DESCRIPTION, F_PERSONALID };
 
 typedef struct { Blob path; int32_t *members; int count; } Group;
 
@@ -69,11 +72,11 @@ static const uint16_t *Text(const Blob *b)
     return (const uint16_t *)b->p;
 }
 
-static void ClearMessage(Message *m)
+static void ClearFields(Blob *f)
 {
     for (int i = 0; i < NFIELDS; i++)
     {
-        BlobFree(&m->f[i]);
+        BlobFree(&f[i]);
     }
 }
 
@@ -81,7 +84,7 @@ static void FreeMessage(Message *m)
 {
     if (NULL != m)
     {
-        ClearMessage(m);
+        ClearFields(m->f);
         free(m);
     }
 }
@@ -144,9 +147,9 @@ static User *FindUser(Message *m)
     for (int i = 0; i < userCount; i++)
     {
         User *u = &users[i];
-        if ((0 == id->n || 0 == memcmp(id->p, &u->id, 4)) && (0 == name->n || BlobEqual(name, &u->name))
-            && (0 == fn->n || BlobEqual(fn, &u->firstname)) && (0 == ln->n || BlobEqual(ln, &u->lastname))
-            && (0 == pid->n || BlobEqual(pid, &u->personalId)))
+        if ((0 == id->n || 0 == memcmp(id->p, &u->id, 4)) && (0 == name->n || BlobEqual(name, &u->f[F_NAME]))
+            && (0 == fn->n || BlobEqual(fn, &u->f[F_FIRSTNAME])) && (0 == ln->n || BlobEqual(ln, &u->f[F_LASTNAME]))
+            && (0 == pid->n || BlobEqual(pid, &u->f[F_PERSONALID])))
         {
             return u;
         }
@@ -218,18 +221,22 @@ static void RemoveMemberAt(Group *g, int i)
     memmove(&g->members[i], &g->members[i + 1], (--g->count - i) * sizeof(int32_t));
 }
 
+/* Copies the user texts that are set in from into to. */
+static void CopyUserFields(Blob *to, const Blob *from)
+{
+    for (size_t i = 0; i < sizeof(UserFields) / sizeof(UserFields[0]); i++)
+    {
+        if (0 != from[UserFields[i]].n)
+        {
+            BlobSet(&to[UserFields[i]], from[UserFields[i]].p, from[UserFields[i]].n);
+        }
+    }
+}
+
 static void AnswerUser(Message *a, User *u)
 {
     BlobSet(&a->f[F_OBJECTID], &u->id, 4);
-    Blob *src[] = { &u->name, &u->firstname, &u->lastname, &u->description, &u->personalId };
-    int fields[] = { F_NAME, F_FIRSTNAME, F_LASTNAME, F_DESCRIPTION, F_PERSONALID };
-    for (int i = 0; i < 5; i++)
-    {
-        if (0 != src[i]->n)
-        {
-            BlobSet(&a->f[fields[i]], src[i]->p, src[i]->n);
-        }
-    }
+    CopyUserFields(a->f, u->f);
 }
 
 static int AddUser(Message *m, Message *a)
@@ -241,15 +248,7 @@ static int AddUser(Message *m, Message *a)
     users = realloc(users, (userCount + 1) * sizeof(User));
     User *u = memset(&users[userCount++], 0, sizeof(User));
     u->id = nextId++;
-    Blob *dst[] = { &u->name, &u->firstname, &u->lastname, &u->description, &u->personalId };
-    int fields[] = { F_NAME, F_FIRSTNAME, F_LASTNAME, F_DESCRIPTION, F_PERSONALID };
-    for (int i = 0; i < 5; i++)
-    {
-        if (0 != m->f[fields[i]].n)
-        {
-            BlobSet(dst[i], m->f[fields[i]].p, m->f[fields[i]].n);
-        }
-    }
+    CopyUserFields(u->f, m->f);
     AnswerUser(a, u);
     return E_SUCCESS;
 }
@@ -279,7 +278,7 @@ static int UserCommand(int cmd, Message *m, Message *a, int32_t *notifyId)
         case C_MODIFYUSER:
             if (0 != m->f[F_DESCRIPTION].n)
             {
-                BlobSet(&u->description, m->f[F_DESCRIPTION].p, m->f[F_DESCRIPTION].n);
+                BlobSet(&u->f[F_DESCRIPTION], m->f[F_DESCRIPTION].p, m->f[F_DESCRIPTION].n);
             }
             *notifyId = u->id;
             break;
@@ -292,11 +291,7 @@ static int UserCommand(int cmd, Message *m, Message *a, int32_t *notifyId)
                     RemoveMemberAt(&groups[i], at);
                 }
             }
-            BlobFree(&u->name);
-            BlobFree(&u->firstname);
-            BlobFree(&u->lastname);
-            BlobFree(&u->description);
-            BlobFree(&u->personalId);
+            ClearFields(u->f);
             memmove(u, u + 1, (--userCount - (u - users)) * sizeof(User));
             break;
         case C_ADDUSERTOGROUP:
@@ -591,7 +586,7 @@ int ekeynet_Write(void)
     {
         QueueNotification(notifyId);
     }
-    ClearMessage(&outgoing);
+    ClearFields(outgoing.f);
     return 1;
 }
 
