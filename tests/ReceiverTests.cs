@@ -371,7 +371,7 @@ namespace Callerio.Tests
             Ui.Until(() => NetList(form).Items.Count == 1);
             Ui.Click(form, "ButtonStop_Click");
 
-            Assert.Equal(Packets.TsRare(), File.ReadAllBytes(Directory.GetFiles(this.dir, "*.ekeynet_ts_rare.bin").Single()));
+            Assert.Equal(Packets.TsRare(), File.ReadAllBytes(Directory.GetFiles(this.dir, "*.bin").Single()));
             string log = Path.Combine(this.dir, "VelveLia.log");
             Ui.Until(() => File.Exists(log) && File.ReadAllText(log, Encoding.Unicode).Contains("ist kein erlaubter UDP Paket Sender"));
 
