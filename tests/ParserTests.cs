@@ -79,6 +79,15 @@ namespace Callerio.Tests
         }
 
         [Fact]
+        public void TerminalRareReadsANameWhoseLastCharacterHasAHighByte()
+        {
+            IUdpData result;
+            Assert.True(UdpParser.ParseUdpPaket(Source(UdpSource.CallerioNetTerminalServer, UdpTyp.Rare), Packets.TsRare(name: "Иван"), out result));
+
+            Assert.Equal(new object[] { "Иван", "P1" }, result.Fill(null).GetRange(10, 2).ToArray());
+        }
+
+        [Fact]
         public void UserDefinedRareKeepsUserDataOnlyForLockCodesThatCarryIt()
         {
             UdpVersandSource src = UserDef(Packets.UserDefFields);

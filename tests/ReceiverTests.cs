@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Callerio.CallerioNet.UdpVersand;
 using Callerio.CallerioNet.UdpVersand.Gui;
@@ -131,27 +132,34 @@ namespace Callerio.Tests
         public void A2_SendersDialogRejectsBadInputAsksBeforeReplacingRemovesAndCancelKeepsTheOldList()
         {
             MainForm form = Open();
+            UdpVersandSource longer = Source("10.0.0.91", UdpSource.CallerioNetConverterLan, UdpTyp.Net);
             UdpVersandSource old = Source("10.0.0.9", UdpSource.CallerioNetConverterLan, UdpTyp.Net);
-            Ui.Set(form, "selectedSources", new Dictionary<IPAddress, UdpVersandSource> { { old.Address, old } });
+            Ui.Set(form, "selectedSources", new Dictionary<IPAddress, UdpVersandSource> { { longer.Address, longer }, { old.Address, old } });
             List<string> messages = null;
             using (new Dialogs(f =>
             {
                 ListView list = Ui.Get<ListView>(f, "listViewSources");
                 TextBox ip = Ui.Get<TextBox>(f, "ipAddressControlSenderIP");
+                ComboBox type = Ui.Get<ComboBox>(f, "comboBoxUdpType");
                 using (Dialogs nested = new Dialogs { Answer = DialogResult.Yes })
                 {
                     ip.Text = "300.1.2.3";
                     Ui.Click(f, "ButtonAddSender_Click");
                     ip.Text = "10.0.0.5";
-                    Ui.Get<ComboBox>(f, "comboBoxUdpType").SelectedItem = UdpTyp.RareUserDef;
+                    type.SelectedItem = UdpTyp.RareUserDef;
+                    Ui.Click(f, "ButtonAddSender_Click");
+                    Ui.Get<ComboBox>(f, "comboBoxUdpSource").SelectedItem = UdpSource.CallerioNetConverterLan;
+                    type.SelectedItem = UdpTyp.Net;
+                    Ui.Get<MaskedTextBox>(f, "textBoxUdpSeparator").Text = string.Empty;
                     Ui.Click(f, "ButtonAddSender_Click");
                     ip.Text = "10.0.0.9";
-                    Ui.Get<ComboBox>(f, "comboBoxUdpType").SelectedItem = UdpTyp.Rare;
+                    type.SelectedItem = UdpTyp.Rare;
                     Ui.Click(f, "ButtonAddSender_Click");
                     messages = nested.Messages;
                 }
-                Assert.Equal("Rare", list.Items[0].SubItems[2].Text);
-                list.Items[0].Selected = true;
+                Assert.Equal(new[] { "10.0.0.91", "10.0.0.9" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal("Rare", list.Items[1].SubItems[2].Text);
+                list.Items[0].Selected = list.Items[1].Selected = true;
                 Ui.Click(f, "ButtonRemoveSender_Click");
                 Assert.Empty(list.Items);
                 Ui.Get<Button>(f, "buttonCancel").PerformClick();
@@ -160,11 +168,12 @@ namespace Callerio.Tests
                 Ui.Click(form, "ButtonSelectUdpSource_Click");
             }
 
-            Assert.Equal(3, messages.Count);
+            Assert.Equal(4, messages.Count);
             Assert.Equal("Die IP Adresse:300.1.2.3 ist ungültig!", messages[0]);
             Assert.EndsWith("Felder:leer) ist ungültig!", messages[1]);
-            Assert.StartsWith("Die IP Adresse:10.0.0.9 ist bereits registriert.", messages[2]);
-            Assert.Same(old, Ui.Get<Dictionary<IPAddress, UdpVersandSource>>(form, "selectedSources").Values.Single());
+            Assert.Equal("Der Separator: ist ungültig!", messages[2]);
+            Assert.StartsWith("Die IP Adresse:10.0.0.9 ist bereits registriert.", messages[3]);
+            Assert.Equal(new[] { longer, old }, Ui.Get<Dictionary<IPAddress, UdpVersandSource>>(form, "selectedSources").Values);
         }
 
         [Fact]
@@ -309,8 +318,16 @@ namespace Callerio.Tests
         public void A7_LoeschenClearsOnlyTheVisibleTab()
         {
             MainForm form = ReceiveAllFormats();
+            // A datagram arrives while the window is busy, so its row waits for the UI thread.
+            // Löschen must still get the buffer's lock at once.
+            Packets.Send("127.0.0.1", Port, Packets.TsRare());
+            Thread.Sleep(300);
+            ArrayList entries = Ui.Get<ArrayList>(form, "entriesNet");
+            Assert.True(Monitor.TryEnter(entries, 1000), "the list worker holds the buffer while it waits for the window");
+            Monitor.Exit(entries);
 
             Ui.Click(form, "ButtonDeleteCurView_Click");
+            Ui.Pump(200);
 
             Assert.Empty(NetList(form).Items);
             Assert.Empty(Ui.Get<ArrayList>(form, "entriesNet"));
@@ -402,6 +419,12 @@ namespace Callerio.Tests
             Assert.True(Ui.Get<CheckBox>(again, "checkBoxDiagSaveRawData").Checked);
             Assert.False(Ui.Get<CheckBox>(again, "checkDiagLogging").Checked);
             Assert.True(Ui.Get<Button>(again, "buttonStart").Enabled);
+            again.Close();
+
+            Registry.CurrentUser.OpenSubKey(SettingsKey, true).SetValue("ListenOn", "kein");
+            MainForm third = Open();
+            Assert.Equal(IPAddress.Any, Ui.Get<ComboBox>(third, "comboIPAddr").SelectedItem);
+            Assert.Null(Registry.CurrentUser.OpenSubKey(SettingsKey).GetValue("ListenOn"));
         }
 
         [Fact]

@@ -956,8 +956,8 @@ namespace Callerio.CallerioNet.UdpVersand
 
         /// <summary>
         /// Returns 0 when the string is empty at the offset, -1 when no terminator is found, and
-        /// otherwise the index of the second terminator byte. The search is not aligned to two
-        /// bytes, so it can match a zero byte pair that spans two characters.
+        /// otherwise the index of the terminator. The search steps by whole characters, so a zero
+        /// byte pair that spans two characters is not taken for the terminator.
         /// </summary>
         private static int SearchNextUnicodeNullTerminator(int offset, byte[] data)
         {
@@ -969,13 +969,13 @@ namespace Callerio.CallerioNet.UdpVersand
             if (data[offset].Equals((byte)0) && data[offset + 1].Equals((byte)0))
                 return 0;
 
-            for (int i = offset; i < data.Length; i++)
+            for (int i = offset; i < data.Length; i += 2)
             {
                 // Terminale Nullen hängen immer hinten dran
                 if (i == data.Length - 1)
                     return -1;
                 if (data[i].Equals((byte)0) && data[i + 1].Equals((byte)0))
-                    return (i + 1);
+                    return i;
             }
             return -1;
         }
@@ -1036,8 +1036,7 @@ namespace Callerio.CallerioNet.UdpVersand
 
             // Null-Terminiert
             str = Encoding.Unicode.GetString(stream, offset, nSearchRes - offset).Trim(new char[] { '\0' });
-            // The offset advances by the trimmed character count, so embedded or leading zero
-            // characters make the position drift and fail the later length check.
+            // The offset advances past the characters and their terminator.
             offset += 2;
             offset += str.Length * 2;
             return true;

@@ -236,8 +236,8 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
         {
             if( InvokeRequired )
             {
-                // Invoke blocks the worker until the row has been added on the UI thread. The row
-                // count the list worker reads next therefore already includes this row.
+                // Invoke blocks the caller until the row has been added on the UI thread, where
+                // the list worker reads the row counts.
                 Invoke( new InsertListViewItemDelegate( InsertToList ), new object[] { data } );
                 return;
             }
@@ -247,7 +247,8 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             // Invalid entries are shown in red; valid ones alternate between two greens.
             if ( data.ParsedData.IsValid() )
             {
-                if ( this.listViewResultCallerioNet.Items.Count % 2 == 0 )
+                ListView view = ( UdpSource.CallerioNetTerminalServer == data.ParsedData.Source || UdpSource.CallerioNetConverterLan == data.ParsedData.Source ) ? this.listViewResultCallerioNet : this.listViewResultCallerioHome;
+                if ( view.Items.Count % 2 == 0 )
                 {
                     lvi.BackColor = Color.LightGreen;
                 }
@@ -669,39 +670,46 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
                 while( true )
                 {
                     // With this sleep and the one below, each view is refreshed about every 100
-                    // ms.
+                    // ms. Views and buffers are read on the UI thread, so a click that waits for a
+                    // buffer's lock there never waits for a worker that waits for the UI thread.
                     Thread.Sleep( 50 );
-                    lock( this.entriesNet )
+                    Invoke( (MethodInvoker)delegate
                     {
-                        // The view's row count is the index of the first buffered entry not yet
-                        // shown. This holds only while rows are added nowhere else and each view
-                        // and its buffer are cleared together, as in ButtonStart_Click and
-                        // ButtonDeleteCurView_Click.
-                        int curCount = this.listViewResultCallerioNet.Items.Count;
-                        int maxCount =this.entriesNet.Count;
-                        if( maxCount > curCount )
+                        lock( this.entriesNet )
                         {
-                            for( int i = curCount; i < maxCount; i++ )
+                            // The view's row count is the index of the first buffered entry not yet
+                            // shown. This holds only while rows are added nowhere else and each view
+                            // and its buffer are cleared together, as in ButtonStart_Click and
+                            // ButtonDeleteCurView_Click.
+                            int curCount = this.listViewResultCallerioNet.Items.Count;
+                            int maxCount =this.entriesNet.Count;
+                            if( maxCount > curCount )
                             {
-                                UdpEntry data = (UdpEntry)this.entriesNet[i];
-                                InsertToList( data );
+                                for( int i = curCount; i < maxCount; i++ )
+                                {
+                                    UdpEntry data = (UdpEntry)this.entriesNet[i];
+                                    InsertToList( data );
+                                }
                             }
                         }
-                    }
+                    } );
                     Thread.Sleep( 50 );
-                    lock( this.entriesHome )
+                    Invoke( (MethodInvoker)delegate
                     {
-                        int curCount = this.listViewResultCallerioHome.Items.Count;
-                        int maxCount =this.entriesHome.Count;
-                        if( maxCount > curCount )
+                        lock( this.entriesHome )
                         {
-                            for( int i = curCount; i < maxCount; i++ )
+                            int curCount = this.listViewResultCallerioHome.Items.Count;
+                            int maxCount =this.entriesHome.Count;
+                            if( maxCount > curCount )
                             {
-                                UdpEntry data = (UdpEntry)this.entriesHome[i];
-                                InsertToList( data );
+                                for( int i = curCount; i < maxCount; i++ )
+                                {
+                                    UdpEntry data = (UdpEntry)this.entriesHome[i];
+                                    InsertToList( data );
+                                }
                             }
                         }
-                    }
+                    } );
                 }
             }
             catch( ThreadAbortException )
@@ -780,14 +788,17 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             // Convert.ToBoolean, where any non-zero value counts as true.
             key.SetValue( RegValDiagSaveRaw, this.useSaveRawData, RegistryValueKind.DWord ); 
             key.SetValue( RegValDiagLoggingDir, this.useDiagLogging, RegistryValueKind.DWord ); 
+            subKeySrc.Close();
+            key.Close();
         }
         /// <summary>
         /// Einstellungen aus Registry lesen
         /// </summary>
         private void LoadSettings()
         {
-            // Without a settings key, the defaults set in the constructor stay.
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\callerio\VelveLia\Settings" );
+            // Without a settings key, the defaults set in the constructor stay. Opened writable,
+            // so an unparsable address can be removed below.
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\callerio\VelveLia\Settings", true );
             if( null == key ) return;
 
             // Port und Interface
@@ -798,15 +809,15 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
 
             this.numericUpDownPort.Value = port;
             IPAddress addr;
-            // An unparsable stored address is removed. addr is then null, the Contains check below
-            // fails and the combo stays on 'any'.
+            // An unparsable or missing stored address is removed. addr is then null, the check
+            // below fails and the combo stays on 'any'.
             if( !IPAddress.TryParse( addrStr, out addr ) )
             {
-                key.DeleteValue( RegValListen );
+                key.DeleteValue( RegValListen, false );
             }
             // A stored address that is no longer a local interface is not in the list, so the
             // default 'any' entry stays selected.
-            if( this.comboIPAddr.Items.Contains( addr ) )
+            if( null != addr && this.comboIPAddr.Items.Contains( addr ) )
             {
                 this.comboIPAddr.SelectedItem = addr;
             }

@@ -210,10 +210,12 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             DialogResult r = f.ShowDialog();
             if (DialogResult.OK != r)
             {
+                f.Dispose();
                 return;
             }
             // The selection is replaced only on OK; cancelling keeps the previous fields.
             this.curSelUserDefFields = f.SelectedFields;
+            f.Dispose();
         }
         
         private void ButtonAddSender_Click(object sender, EventArgs e)
@@ -226,9 +228,15 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
                 SetControlsStates();
                 return;
             }
-            // Convert.ToChar throws FormatException unless the text is exactly one character. This
-            // runs for every type, including those that ignore the separator.
-            char sep = Convert.ToChar(this.textBoxUdpSeparator.Text);
+            // The separator must be exactly one character, but only for the types that show it.
+            char sep;
+            if (!char.TryParse(this.textBoxUdpSeparator.Text, out sep) && this.textBoxUdpSeparator.Enabled)
+            {
+                MessageBox.Show(string.Format("Der Separator:{0} ist ungültig!", this.textBoxUdpSeparator.Text),
+                    "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                SetControlsStates();
+                return;
+            }
             UdpVersandSource udpsrc = new UdpVersandSource();
             // Rare is accepted from any source. RareUserDef is only accepted with the terminal
             // server source, Net, Home and Multi carry the separator, and everything else is
@@ -299,9 +307,9 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
                 {
                     this.configuredSources[ip] = udpsrc;
                     string[] l = udpsrc.ToStringArray();
-                    // The old row is found by the address text and replaced by a fresh row at the
-                    // end of the list.
-                    ListViewItem foundItem = this.listViewSources.FindItemWithText(l[0]);
+                    // The old row is found by the whole address text and replaced by a fresh row at
+                    // the end of the list.
+                    ListViewItem foundItem = this.listViewSources.FindItemWithText(l[0], false, 0, false);
                     if (null != foundItem)
                     {
                         this.listViewSources.Items.Remove(foundItem);
