@@ -23,5 +23,9 @@ namespace System.ServiceProcess
                 return ServiceControllerStatus.Running;
             }
         }
+
+        public void Dispose()
+        {
+        }
     }
 }

@@ -265,8 +265,18 @@ namespace Callerio.Tests
             Assert.Equal(new[] { "Command: SendData -> Response: Success" }, Run(Command.SendData));
         }
 
+        private void AssertCleanState()
+        {
+            Assert.False(Ui.Get<bool>(this.form, "loggedOn"));
+            Assert.False(Ui.Get<bool>(this.form, "connected"));
+            Assert.Null(Ui.Get<Timer>(this.form, "sdkPoller"));
+            Assert.Equal("Connect", Ui.Get<Button>(this.form, "buttonConnect").Text);
+            Assert.Equal("Login", Ui.Get<Button>(this.form, "buttonLogin").Text);
+            Assert.False(Ui.Get<ComboBox>(this.form, "comboBoxCommands").Enabled);
+        }
+
         [Fact]
-        public void B10_DisconnectWhileLoggedOnEndsInTheLostConnectionMessageAndACleanState()
+        public void B10_DisconnectAndALostConnectionBothEndTheSessionCleanly()
         {
             LoggedOn();
             Assert.Equal(50, Ui.Get<Timer>(this.form, "sdkPoller").Interval);
@@ -274,16 +284,28 @@ namespace Callerio.Tests
             using (Dialogs dialogs = new Dialogs())
             {
                 Connect();
+                Ui.Pump(200);
+                Assert.Empty(dialogs.Messages);
+            }
+            AssertCleanState();
+
+            LoggedOn();
+            using (Dialogs dialogs = new Dialogs())
+            {
+                // The connection drops under the session.
+                CallerioNetSdkWrapper.Disconnect();
                 Ui.Until(() => dialogs.Messages.Count == 1);
                 Ui.Pump(100);
                 Assert.Equal(new[] { "SdkPoller_Tick: Lost connection to the callerio net system. Doing clean communication shutdown." }, dialogs.Messages);
             }
+            AssertCleanState();
+        }
 
-            Assert.False(Ui.Get<bool>(this.form, "loggedOn"));
-            Assert.False(Ui.Get<bool>(this.form, "connected"));
-            Assert.Null(Ui.Get<Timer>(this.form, "sdkPoller"));
-            Assert.Equal("Connect", Ui.Get<Button>(this.form, "buttonConnect").Text);
-            Assert.False(Ui.Get<ComboBox>(this.form, "comboBoxCommands").Enabled);
+        [Fact]
+        public void ByteReadFailsForAFieldThatTheMessageDoesNotHold()
+        {
+            byte value;
+            Assert.False(CallerioNetSdk.SdkGetByteValue(Field.Email, out value));
         }
 
         [Fact]

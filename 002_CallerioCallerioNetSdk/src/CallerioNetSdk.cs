@@ -93,8 +93,8 @@ namespace Callerio.CallerioNet.Sdk
                 val = Marshal.ReadByte(pVal);
             }
             Marshal.FreeHGlobal(pVal);
-            // Always true, even when GetField returned 0; val then stays 0.
-            return true;
+            // False when GetField returned 0; val then stays 0.
+            return ret != 0;
         }
 
         public static bool SdkGetCommand(out Command cmd)
@@ -151,9 +151,8 @@ namespace Callerio.CallerioNet.Sdk
                 Marshal.Copy(pBuf, data, 0, sz);
                 char[] chars = Encoding.Unicode.GetChars(data);
                 int lastIndex = chars.Length - 1;
-                // Both final chars must be null; a reply of a single char has no second-to-last
-                // char and throws.
-                if (chars[lastIndex] != 0 || chars[lastIndex - 1] != 0)
+                // Both final chars must be null, so a reply of a single char is the wrong format.
+                if (lastIndex < 1 || chars[lastIndex] != 0 || chars[lastIndex - 1] != 0)
                 {
                     // Wrong format
                     Marshal.FreeHGlobal(pBuf);

@@ -352,9 +352,8 @@ namespace Callerio.CallerioNet.Sdk.Samples
         {
             if (this.connected)
             {
-                // disconnect from the service
-                CallerioNetSdkWrapper.Disconnect();
-                this.connected = false;
+                // log off, stop polling and disconnect from the service
+                this._Destroy();
             }
             else
             {
@@ -374,6 +373,10 @@ namespace Callerio.CallerioNet.Sdk.Samples
                     // FALSE message box no owner
                     MessageBox.Show(string.Format("Unable to connect. -> [{0}]", op.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
+                }
+                finally
+                {
+                    service.Dispose();
                 }
 
                 // connect to the service
@@ -784,7 +787,7 @@ namespace Callerio.CallerioNet.Sdk.Samples
         /// </summary>
         private bool _SetUserLookupFields(string oid, string name, string fn, string ln, string pid)
         {
-            if (string.IsNullOrEmpty(oid) && string.IsNullOrEmpty(name) && string.IsNullOrEmpty(fn) && string.IsNullOrEmpty(ln) && string.IsNullOrEmpty(pid))
+            if (string.IsNullOrEmpty(oid) && string.IsNullOrEmpty(name) && (string.IsNullOrEmpty(fn) || string.IsNullOrEmpty(ln)) && string.IsNullOrEmpty(pid))
             {
                 // FALSE message box no owner
                 MessageBox.Show("None of the possible user search criterias are valid.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -821,8 +824,7 @@ namespace Callerio.CallerioNet.Sdk.Samples
             }
 
             // First and last name count only as a pair. If only one of them is filled in, it is
-            // skipped without any message. Such input still passes the empty check above, which
-            // needs just one non-empty field, so the call can return true with no criterion set.
+            // skipped without any message; the empty check above then needs another criterion.
             if (!string.IsNullOrEmpty(fn) && !string.IsNullOrEmpty(ln))
             {
                 if (!CallerioNetSdk.SdkSetString(Field.Firstname, fn))
