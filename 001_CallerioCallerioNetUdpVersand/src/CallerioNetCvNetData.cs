@@ -52,7 +52,7 @@ namespace Callerio.CallerioNet.UdpVersand
             // A packet without user information gets uid 0 and finger '-'. This is exactly the
             // pairing IsValid demands when uid is 0.
             this.uid = 0;
-            this.ufrFinger = '-';
+            this.ufrFinger = DefaultValues.DefaultUfrFingerUnknownCvNet;
             this.serial = serial;
             this.code = code;
         }
@@ -75,7 +75,7 @@ namespace Callerio.CallerioNet.UdpVersand
                     Source.ToString(),
                     GetversionString(this.version),
                     string.Format("{0} [{1}]",
-                        this.version == 49 ? Helper.ActionCodeFromValue(this.code).ToString() : ((EventId)this.code).ToString(),
+                        this.version == DefaultKnownNetVersion ? Helper.ActionCodeFromValue(this.code).ToString() : ((EventId)this.code).ToString(),
                         this.code.ToString()),
                         string.IsNullOrEmpty(time) ? string.Empty : time,
                     string.Empty,
@@ -95,16 +95,15 @@ namespace Callerio.CallerioNet.UdpVersand
         public override bool IsValid()
         {
             // Version
-            if (49 != this.version && 50 != this.version)
+            if (DefaultKnownNetVersion != this.version && DefaultKnownNetVersion2 != this.version)
             {
-                // Version is checked first because the code check below branches on it. 49 and 50
-                // are DefaultKnownNetVersion and DefaultKnownNetVersion2.
-                logger.FatalFormat("IsValid: version:{0} unexpected [Expect: {1} or {2}]", this.version, 49, 50);
+                // Version is checked first because the code check below branches on it.
+                logger.FatalFormat("IsValid: version:{0} unexpected [Expect: {1} or {2}]", this.version, DefaultKnownNetVersion, DefaultKnownNetVersion2);
                 return false;
             }
 
             // ActionCode
-            if (49 == this.version)
+            if (DefaultKnownNetVersion == this.version)
             {
                 // Version 49 codes must be ActionCode values: None through Reboot, or Reject.
                 if (!Helper.IsValidActionCodeValue(this.code))
@@ -114,7 +113,7 @@ namespace Callerio.CallerioNet.UdpVersand
                     return false;
                 }
             }
-            else // 50 == this.version
+            else // DefaultKnownNetVersion2 == this.version
             {
                 // This branch is reached only for version 50, because other versions already
                 // returned false.
@@ -139,10 +138,10 @@ namespace Callerio.CallerioNet.UdpVersand
             if (0 == this.uid)
             {
                 // uid 0 means no user, so the finger must be '-' and nothing else.
-                if ('-' != this.ufrFinger)
+                if (DefaultValues.DefaultUfrFingerUnknownCvNet != this.ufrFinger)
                 {
                     logger.FatalFormat("IsValid: ufrFinger:'{0}' invalid value[expect '{1}' if uid == 0]",
-                        this.ufrFinger, '-');
+                        this.ufrFinger, DefaultValues.DefaultUfrFingerUnknownCvNet);
                     return false;
                 }
             }

@@ -81,14 +81,14 @@ namespace Callerio.CallerioNet.UdpVersand
                     Source.ToString(),
                     GetversionString(this.version),
                     string.Format("{0} [{1}]", 
-                        3 == this.version ? Helper.ActionCodeFromValue(this.code).ToString() : ((EventId)this.code).ToString(),
+                        DefaultKnownRareVersion == this.version ? Helper.ActionCodeFromValue(this.code).ToString() : ((EventId)this.code).ToString(),
                         this.code.ToString()),
                     FormatDateTimeString(this.time),
                     string.Format("0x{0:x8}", this.deviceid),
                     FormatDeviceSerial(this.serial),
                     string.Empty,
                     this.uid.ToString(),
-                    string.Format("{0} [{1}]", (FingerId)(int)this.fid,this.fid),
+                    string.Format("{0} [{1}]", (FingerId)this.fid,this.fid),
                     string.Empty,
                     string.Empty
                 };
@@ -101,17 +101,15 @@ namespace Callerio.CallerioNet.UdpVersand
         public override bool IsValid()
         {
             // Version
-            if (3 != this.version && 5 != this.version)
+            if (DefaultKnownRareVersion != this.version && DefaultKnownRareVersion2 != this.version)
             {
-                // Only versions 3 and 5 are accepted (DefaultKnownRareVersion and
-                // DefaultKnownRareVersion2). The code check below depends on which of the two it
-                // is.
-                logger.FatalFormat("IsValid: version:{0} unexpected [Expect: {1} or {2}]", this.version, 3, 5);
+                // The code check below depends on which of the two versions it is.
+                logger.FatalFormat("IsValid: version:{0} unexpected [Expect: {1} or {2}]", this.version, DefaultKnownRareVersion, DefaultKnownRareVersion2);
                 return false;
             }
 
             // ActionCode
-            if (3 == this.version)
+            if (DefaultKnownRareVersion == this.version)
             {
                 if (!Helper.IsValidActionCodeValue(this.code))
                 {
@@ -120,7 +118,7 @@ namespace Callerio.CallerioNet.UdpVersand
                     return false;
                 }
             }
-            else // 5 == this.version
+            else // DefaultKnownRareVersion2 == this.version
             {
                 // This branch is reached only for version 5, which uses the EventId range or codes
                 // of 1000 and above.

@@ -98,7 +98,7 @@ namespace Callerio.CallerioNet.UdpVersand
                     FormatDeviceSerial(this.serial),
                     this.eventName,
                     this.uid.ToString(),
-                    string.Format("{0} [{1}]", (FingerId)(int)this.fid,this.fid),
+                    string.Format("{0} [{1}]", (FingerId)this.fid,this.fid),
                     this.user,
                     this.persid
                 };
@@ -111,11 +111,9 @@ namespace Callerio.CallerioNet.UdpVersand
         public override bool IsValid()
         {
             // Version
-            if (3 != this.version && 4 != this.version)
+            if (DefaultKnownRareVersion != this.version && DefaultKnownRareUserDefVersion != this.version)
             {
-                // Only versions 3 and 4 are accepted (DefaultKnownRareVersion and
-                // DefaultKnownRareUserDefVersion).
-                logger.FatalFormat("IsValid: version:{0} unexpected [Expect: {1} or {2}]", this.version, 3, 4);
+                logger.FatalFormat("IsValid: version:{0} unexpected [Expect: {1} or {2}]", this.version, DefaultKnownRareVersion, DefaultKnownRareUserDefVersion);
                 return false;
             }
 

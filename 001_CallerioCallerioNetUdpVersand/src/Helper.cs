@@ -107,7 +107,7 @@ namespace Callerio.CallerioNet.UdpVersand
         {
             // The range None..DefaultEventSwitchPort4SH is inclusive. Any value from 1000 upward
             // is also valid, so 1000 and 5000 both pass.
-            return (v >= (int)EventId.None && v <= (int)EventId.DefaultEventSwitchPort4SH) || v >= 1000;
+            return (v >= (int)EventId.None && v <= (int)EventId.DefaultEventSwitchPort4SH) || v >= (int)EventId.UserDefEventMin;
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace Callerio.CallerioNet.UdpVersand
             // Converter values 0..8 are shifted up by one, so 0 gives the FingerId with value 1
             // and 8 gives the one with value 9.
             if (ufrFinger < 9)
-                return (FingerId)(int)(ufrFinger + 1);
+                return (FingerId)(ufrFinger + 1);
             if (12 == ufrFinger)
                 return FingerId.Pincode;
             if (13 == ufrFinger || 15 == ufrFinger)

@@ -120,9 +120,9 @@ namespace Callerio.CallerioNet.UdpVersand
 
             // This is only a lower bound, because the two trailing names have variable length. The
             // exact length is checked after parsing.
-            if (data.Length < 72) // 32 + 4x10
+            if (data.Length < DefaultValues.PaketLenMinCallerioNetTsRare) // 32 + 4x10
             {
-                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0}/{1} bytes", data.Length, 72);
+                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0}/{1} bytes", data.Length, DefaultValues.PaketLenMinCallerioNetTsRare);
                 return null;
             }
 
@@ -140,7 +140,7 @@ namespace Callerio.CallerioNet.UdpVersand
             try
             {
                 if (!Int32FromStream(data, ref currPos, ref version)) return null;
-                if (3 != version)
+                if (IUdpData.DefaultKnownRareVersion != version)
                 {
                     if (logger.IsErrorEnabled) logger.ErrorFormat("Unbekannte Version:{0}", version);
                     return null;
@@ -240,7 +240,7 @@ namespace Callerio.CallerioNet.UdpVersand
                             if (!Int32FromStream(data, ref currPos, ref version)) return null;
                             // This variant expects version 4, unlike version 3 in the fixed
                             // layout.
-                            if (4 != version)
+                            if (IUdpData.DefaultKnownRareUserDefVersion != version)
                             {
                                 if (logger.IsErrorEnabled) logger.ErrorFormat("Unbekannte Version:{0}", version);
                                 return null;
@@ -336,9 +336,9 @@ namespace Callerio.CallerioNet.UdpVersand
 
         private static IUdpData ParseUdpPaket_EKEYNET_CV_RARE(byte[] data)
         {
-            if (data.Length < 72) // 32 + 4x10
+            if (data.Length < DefaultValues.PaketLenMinCallerioNetCvRare) // 32 + 4x10
             {
-                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0}/{1} bytes", data.Length, 72);
+                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0}/{1} bytes", data.Length, DefaultValues.PaketLenMinCallerioNetCvRare);
                 return null;
             }
 
@@ -355,7 +355,7 @@ namespace Callerio.CallerioNet.UdpVersand
             {
                 if (!Int32FromStream(data, ref currPos, ref version)) return null;
                 // Versions 3 and 5 share the same layout here.
-                if ((3 != version) && (5 != version))
+                if ((IUdpData.DefaultKnownRareVersion != version) && (IUdpData.DefaultKnownRareVersion2 != version))
                 {
                     if (logger.IsErrorEnabled) logger.ErrorFormat("Unbekannte Version:{0}", version);
                     return null;
@@ -418,9 +418,9 @@ namespace Callerio.CallerioNet.UdpVersand
 
             // Text format with a fixed 32-byte layout: version byte plus 1, user 6 plus 1, finger
             // 1 plus 1, serial 14 plus 1, device 6.
-            if (data.Length != 32)
+            if (data.Length != DefaultValues.PaketLenCallerioNetCvNet)
             {
-                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0}/{1} bytes", data.Length, 32);
+                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0}/{1} bytes", data.Length, DefaultValues.PaketLenCallerioNetCvNet);
                 return null;
             }
 
@@ -428,18 +428,18 @@ namespace Callerio.CallerioNet.UdpVersand
 
             int version = 0;
             UInt32 userId = UserIdInvalid;
-            Char actualFinger = '-';
+            Char actualFinger = DefaultValues.DefaultUfrFingerUnknownCvNet;
             String serialNoString = String.Empty;
             int deviceId = 0;
 
             try
             {
                 // The version is an ASCII digit, so 49 and 50 stand for "1" and "2".
-                version = (int)data[0];
+                version = data[0];
 
                 currPos += 2; // 0x41 0x3a
 
-                if ((49 != version) && (50 != version))
+                if ((IUdpData.DefaultKnownNetVersion != version) && (IUdpData.DefaultKnownNetVersion2 != version))
                 {
                     if (logger.IsErrorEnabled) logger.ErrorFormat("Unbekannte Version:{0}", version);
                     return null;
@@ -500,9 +500,9 @@ namespace Callerio.CallerioNet.UdpVersand
 
             // Fixed 72 bytes: 4+4+4+14+1+1+4+4 = 36 bytes of fields followed by 36 bytes of
             // padding.
-            if (data.Length != 72)
+            if (data.Length != DefaultValues.PaketLenCallerioHomeRare)
             {
-                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0} /{1} bytes", data.Length, 72);
+                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0} /{1} bytes", data.Length, DefaultValues.PaketLenCallerioHomeRare);
                 return null;
             }
 
@@ -590,9 +590,9 @@ namespace Callerio.CallerioNet.UdpVersand
 
             // Text format of 27 bytes: version 1+1, open time 4+1, finger 1+1, serial 14+1, action
             // 1+1, relay 1.
-            if (data.Length != 27)
+            if (data.Length != DefaultValues.PaketLenCallerioHomeHome)
             {
-                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0} /{1} bytes", data.Length, 27);
+                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0} /{1} bytes", data.Length, DefaultValues.PaketLenCallerioHomeHome);
                 return null;
             }
 
@@ -676,9 +676,9 @@ namespace Callerio.CallerioNet.UdpVersand
 
             // Text format of 46 bytes. When the open time is zero, the 14-byte block of user,
             // status and finger is skipped as a whole (9+1+1+1+1+1 = 14).
-            if (data.Length != 46)
+            if (data.Length != DefaultValues.PaketLenCallerioHomeMulti)
             {
-                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0} /{1} bytes", data.Length, 46);
+                if (logger.IsWarnEnabled) logger.WarnFormat("Ungültige Daten:{0} /{1} bytes", data.Length, DefaultValues.PaketLenCallerioHomeMulti);
                 return null;
             }
 

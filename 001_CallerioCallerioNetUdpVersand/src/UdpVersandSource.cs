@@ -25,7 +25,7 @@ namespace Callerio.CallerioNet.UdpVersand
             address = null;
             src = UdpSource.CallerioNetTerminalServer;
             typ = UdpTyp.Rare;
-            sep = '_';
+            sep = DefaultValues.Separator;
             userDefFields = new ArrayList();
         }
 
@@ -113,7 +113,7 @@ namespace Callerio.CallerioNet.UdpVersand
             address = null;
             src = UdpSource.CallerioNetTerminalServer;
             typ = UdpTyp.Rare;
-            sep = '_';
+            sep = DefaultValues.Separator;
             userDefFields = new ArrayList();
         }
 
@@ -176,7 +176,7 @@ namespace Callerio.CallerioNet.UdpVersand
 
             addrString = Encoding.UTF8.GetBytes(address.ToString());
 
-            elementCount = 4 + (int)addrString.Length + 3; //4 = Size of addrString, 3 = source, type and separator
+            elementCount = 4 + addrString.Length + 3; //4 = Size of addrString, 3 = source, type and separator
 
             if (null == userDefFields)
             {
@@ -207,7 +207,7 @@ namespace Callerio.CallerioNet.UdpVersand
             {
                 foreach(UserDefField entry in userDefFields)
                 {
-                    stream[index] = (byte)(Byte)entry;
+                    stream[index] = (byte)entry;
                     index++;
                 }
             }
@@ -292,7 +292,7 @@ namespace Callerio.CallerioNet.UdpVersand
             address = addr;
             src = s;
             typ = t;
-            sep = '_';
+            sep = DefaultValues.Separator;
             userDefFields.Clear();
 
             if (IsValid() == false)
@@ -315,7 +315,7 @@ namespace Callerio.CallerioNet.UdpVersand
             address = addr;
             src = UdpSource.CallerioNetTerminalServer;
             typ = UdpTyp.RareUserDef;
-            sep = '_';
+            sep = DefaultValues.Separator;
             this.userDefFields = userDefFields;
 
             if (IsValid() == false)

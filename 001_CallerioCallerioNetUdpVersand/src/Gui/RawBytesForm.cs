@@ -66,7 +66,6 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             int y = 10;
             this.groupBoxDispMode.Location = new Point(x, y);
 
-            Size closeButtonSize = this.buttonClose.Size;
             x = formSize.Width - 10 - this.buttonClose.Width;
             y = formSize.Height - 10 - this.buttonClose.Height;
             this.buttonClose.Location = new Point(x, y);

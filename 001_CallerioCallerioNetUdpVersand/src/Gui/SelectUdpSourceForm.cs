@@ -44,7 +44,7 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             this.comboBoxUdpSource.Items.Add(UdpSource.CallerioHomeConverterLan);
             comboBoxUdpSource.SelectedIndex = 0;
             this.udpSource = UdpSource.CallerioNetTerminalServer;
-            this.textBoxUdpSeparator.Text = '_'.ToString();
+            this.textBoxUdpSeparator.Text = DefaultValues.Separator.ToString();
             CreateSourcesView();
             InitiallyFillSourcesView();
             FillUdpPaketOptions(udpSource);
@@ -121,7 +121,7 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             // reset user defined fields
             this.curSelUserDefFields = null;
             // reset separator
-            this.textBoxUdpSeparator.Text = '_'.ToString();
+            this.textBoxUdpSeparator.Text = DefaultValues.Separator.ToString();
             SetControlsStates();
         }
 
