@@ -21,11 +21,11 @@ namespace Callerio.CallerioNet.Sdk.Samples
             InitializeComponent();
             this.CenterToScreen();
 
-            // Fills the command list by casting the loop counter back to Command, from ReadUser up
-            // to the value 23. This assumes every integer in that range is a valid Command. If
+            // Fills the command list by counting up from ReadUser to the last command before
+            // GetChangeCount. This assumes every integer in that range is a valid Command. If
             // ReadUser is not the lowest value, or the enum gains or loses members, the list shows
             // raw numbers or leaves commands out.
-            for (Command cmd = Command.ReadUser; (int)cmd < 24; cmd++)
+            for (Command cmd = Command.ReadUser; cmd < Command.GetChangeCount; cmd++)
             {
                 comboBoxCommands.Items.Add(cmd);
             }
@@ -109,7 +109,7 @@ namespace Callerio.CallerioNet.Sdk.Samples
                 // skip further processing and wait for the next tick
                 return;
             }
-            else if (0 == answerType)
+            else if (Answer.Error == answerType)
             {
                 this._DestroyPolling();
                 this._Destroy();
@@ -750,11 +750,9 @@ namespace Callerio.CallerioNet.Sdk.Samples
             List<string> values;
             FieldContentToString(f, out values);
             int n = 0;
-            string res = string.Empty;
             bool single = (1 == values.Count) ? true : false;
-            foreach (string s in values)
+            foreach (string res in values)
             {
-                res = s;
                 if (!string.IsNullOrEmpty(res))
                 {
                     if (0 == n)
@@ -888,10 +886,10 @@ namespace Callerio.CallerioNet.Sdk.Samples
                 case Field.Timezones:
                     {
                         {
-                            List<string> a;
-                            if (CallerioNetSdk.SdkGetStringArrayValue(f, out a))
+                            List<string> entries;
+                            if (CallerioNetSdk.SdkGetStringArrayValue(f, out entries))
                             {
-                                values.AddRange(a);
+                                values.AddRange(entries);
                             }
                             else
                             {
@@ -918,40 +916,43 @@ namespace Callerio.CallerioNet.Sdk.Samples
                 case Field.Supervisor:
                 case Field.Assistant:
                 case Field.Userdef1:
-                case
-                Field.Userdef2:
+                case Field.Userdef2:
                 case Field.Userdef3:
                 case Field.Userdef4:
                 case Field.Userdef5:
                 case Field.Userdef6:
                 case Field.Userdef7:
-                case
-                Field.Userdef8: case Field.Userdef9: case Field.Userdef10: case Field.Usergroup: case Field.Usergroup2: case Field.Timezone:
+                case Field.Userdef8:
+                case Field.Userdef9:
+                case Field.Userdef10:
+                case Field.Usergroup:
+                case Field.Usergroup2:
+                case Field.Timezone:
                     {
-                        string aa;
-                        if (!(CallerioNetSdk.SdkGetStringValue(f, out aa)))
+                        string text;
+                        if (!(CallerioNetSdk.SdkGetStringValue(f, out text)))
                             break;
-                        values.Add(aa);
+                        values.Add(text);
                         break;
                     }
                 // Group members are joined into one space-separated string, so {3, 7, 9} becomes
                 // "3 7 9". An empty array gives a fixed German text meaning no members.
                 case Field.UsersInGroup:
                     {
-                        uint[] x;
-                        if (CallerioNetSdk.SdkGetUIntArrayValue(f, out x))
+                        uint[] memberIds;
+                        if (CallerioNetSdk.SdkGetUIntArrayValue(f, out memberIds))
                         {
                             // count number of members
                             string contentSingle = string.Empty;
                             // Count() is the LINQ extension here. On an array it gives the same
                             // result as Length.
-                            if (x.Count() == 0)
+                            if (memberIds.Count() == 0)
                             {
                                 contentSingle = "Keine Mitglieder";
                             }
                             else
                             {
-                                foreach (uint v in x)
+                                foreach (uint v in memberIds)
                                 {
                                     // space separated list
                                     if (string.IsNullOrEmpty(contentSingle))
