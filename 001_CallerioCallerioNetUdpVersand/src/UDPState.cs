@@ -13,6 +13,6 @@ namespace Callerio.CallerioNet.UdpVersand
         /// asynchronous receive.
         /// </summary>
         public IPEndPoint remoteEnd;
-        public UdpClient u;
+        public UdpClient client;
     }
 }

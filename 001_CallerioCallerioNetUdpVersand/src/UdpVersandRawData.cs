@@ -11,9 +11,6 @@ namespace Callerio.CallerioNet.UdpVersand
     /// </summary>
     public class UdpVersandRawData
     {
-        /// <summary>
-        /// Unused by the shown members.
-        /// </summary>
         private readonly static ILog logger = LogManager.GetLogger(typeof(UdpVersandRawData));
         /// <summary>
         /// Number of cells returned by Fill, which is time, host and port.

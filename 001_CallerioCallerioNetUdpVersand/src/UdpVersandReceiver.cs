@@ -13,9 +13,6 @@ namespace Callerio.CallerioNet.UdpVersand
     /// </summary>
     public class UdpVersandReceiver
     {
-        /// <summary>
-        /// Unused by the shown members.
-        /// </summary>
         private readonly static ILog logger = LogManager.GetLogger(typeof(UdpVersandReceiver));
         private IPEndPoint endPoint;
         private UdpClient client;
@@ -49,7 +46,7 @@ namespace Callerio.CallerioNet.UdpVersand
             var state = new UdpState
             {
                 remoteEnd = null,
-                u = client
+                client = client
             };
             // Starts the receive chain. Each callback posts the next receive.
             client.BeginReceive(new AsyncCallback(UdpReceiveCallback), state);
@@ -92,7 +89,7 @@ namespace Callerio.CallerioNet.UdpVersand
 
                 // EndReceive fills state.remoteEnd with the sender, which is then read for port
                 // and host.
-                byte[] theString = state.u.EndReceive(ar, ref state.remoteEnd);
+                byte[] data = state.client.EndReceive(ar, ref state.remoteEnd);
 
                 //Einrueckung wird nicht entfernt, da das Dateninhalt groesser als 0 sein muss
                 lock (queue)
@@ -100,11 +97,11 @@ namespace Callerio.CallerioNet.UdpVersand
                     // Arrival time is taken when the message is dequeued from the socket, as
                     // local-culture text. The lock is needed because the callback runs on a pool
                     // thread while the UI reads the queue.
-                    queue.Enqueue(new UdpVersandRawData(theString, state.remoteEnd.Port, state.remoteEnd.Address.ToString(), System.DateTime.Now.ToString()));
+                    queue.Enqueue(new UdpVersandRawData(data, state.remoteEnd.Port, state.remoteEnd.Address.ToString(), System.DateTime.Now.ToString()));
                 }
                 // Re-arms the receive only after a successful receive. An exception other than
                 // ObjectDisposedException ends the chain and is not caught here.
-                state.u.BeginReceive(new AsyncCallback(UdpReceiveCallback), state);
+                state.client.BeginReceive(new AsyncCallback(UdpReceiveCallback), state);
             }
             catch (ObjectDisposedException)
             {

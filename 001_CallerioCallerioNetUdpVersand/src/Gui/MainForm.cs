@@ -105,7 +105,7 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
         private static readonly string RegKeySources = "Sources";
         private static readonly string RegValDiagDir = "DiagWorkDir";
         private static readonly string RegValDiagSaveRaw = "DiagSaveRawData";
-        private static readonly string RegValDiagLoggingDir = "DiagUseLogging";
+        private static readonly string RegValDiagLogging = "DiagUseLogging";
         /// <summary>
         /// Used when no port is stored in the registry.
         /// </summary>
@@ -787,7 +787,7 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             // A bool with DWord kind is stored as 1 or 0. LoadSettings reads it back with
             // Convert.ToBoolean, where any non-zero value counts as true.
             key.SetValue( RegValDiagSaveRaw, this.useSaveRawData, RegistryValueKind.DWord ); 
-            key.SetValue( RegValDiagLoggingDir, this.useDiagLogging, RegistryValueKind.DWord ); 
+            key.SetValue( RegValDiagLogging, this.useDiagLogging, RegistryValueKind.DWord ); 
             subKeySrc.Close();
             key.Close();
         }
@@ -846,7 +846,7 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             // Diagnose Dir und Aufzeichnung
             this.lastUsedDiagDir = (string)key.GetValue( RegValDiagDir, string.Empty );
             this.useSaveRawData = Convert.ToBoolean( key.GetValue( RegValDiagSaveRaw , false ) );
-            this.useDiagLogging = Convert.ToBoolean( key.GetValue( RegValDiagLoggingDir, false ) );
+            this.useDiagLogging = Convert.ToBoolean( key.GetValue( RegValDiagLogging, false ) );
         }
         /// <summary>
         /// aktuell sichtbare Liste löschen

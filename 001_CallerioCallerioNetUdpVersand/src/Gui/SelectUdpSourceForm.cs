@@ -306,15 +306,15 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
                     "Info", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
                 {
                     this.configuredSources[ip] = udpsrc;
-                    string[] l = udpsrc.ToStringArray();
+                    string[] cells = udpsrc.ToStringArray();
                     // The old row is found by the whole address text and replaced by a fresh row at
                     // the end of the list.
-                    ListViewItem foundItem = this.listViewSources.FindItemWithText(l[0], false, 0, false);
+                    ListViewItem foundItem = this.listViewSources.FindItemWithText(cells[0], false, 0, false);
                     if (null != foundItem)
                     {
                         this.listViewSources.Items.Remove(foundItem);
                     }
-                    this.listViewSources.Items.Add(new ListViewItem(l));
+                    this.listViewSources.Items.Add(new ListViewItem(cells));
                     ResetContentsToDefault();
                     SetControlsStates();
                 }
