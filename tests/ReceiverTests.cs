@@ -17,7 +17,7 @@ using Xunit;
 namespace Callerio.Tests
 {
     /// <summary>
-    /// Jobs A1 to A11: the receiver's main window and its dialogs, driven as a user drives them.
+    /// The receiver's main window and its dialogs, driven as a user drives them.
     /// </summary>
     public class ReceiverTests : IDisposable
     {
@@ -96,7 +96,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A1_StartShowsInterfacesAndDefaultPortWithStartDisabled()
+        public void StartShowsInterfacesAndDefaultPortWithStartDisabled()
         {
             MainForm form = Open();
 
@@ -109,7 +109,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A2_SendersDialogAddsASenderAndFertigHandsItToTheMainWindow()
+        public void SendersDialogAddsASenderAndFertigHandsItToTheMainWindow()
         {
             MainForm form = Open();
             using (new Dialogs(f =>
@@ -129,7 +129,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A2_SendersDialogRejectsBadInputAsksBeforeReplacingRemovesAndCancelKeepsTheOldList()
+        public void SendersDialogRejectsBadInputAsksBeforeReplacingRemovesAndCancelKeepsTheOldList()
         {
             MainForm form = Open();
             UdpVersandSource longer = Source("10.0.0.91", UdpSource.CallerioNetConverterLan, UdpTyp.Net);
@@ -177,7 +177,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A3_FieldsDialogBuildsTheOrderThatTheSendersListShows()
+        public void FieldsDialogBuildsTheOrderThatTheSendersListShows()
         {
             SelectUdpSourceForm sourcesForm = new SelectUdpSourceForm(null);
             this.forms.Add(sourcesForm);
@@ -212,7 +212,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A4_StartReceivesOnTheChosenInterfaceAndPortAndStopEndsIt()
+        public void StartReceivesOnTheChosenInterfaceAndPortAndStopEndsIt()
         {
             MainForm form = ReceiveOne();
             UdpVersandReceiver receiver = Ui.Get<UdpVersandReceiver>(form, "udpReceiver");
@@ -268,7 +268,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A5_DatagramsOfAllSevenFormatsAreDecodedAndListedOnTheirTab()
+        public void DatagramsOfAllSevenFormatsAreDecodedAndListedOnTheirTab()
         {
             MainForm form = ReceiveAllFormats();
             ListView net = NetList(form), home = HomeList(form);
@@ -292,7 +292,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A6_SpeichernWritesTheVisibleTabAsUnicodeCsv()
+        public void SpeichernWritesTheVisibleTabAsUnicodeCsv()
         {
             MainForm form = ReceiveAllFormats();
             string file = Path.Combine(this.dir, "net.csv");
@@ -315,7 +315,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A7_LoeschenClearsOnlyTheVisibleTab()
+        public void LoeschenClearsOnlyTheVisibleTab()
         {
             MainForm form = ReceiveAllFormats();
             // A datagram arrives while the window is busy, so its row waits for the UI thread.
@@ -337,7 +337,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A8_RohdatenAnzeigenShowsTheRowsBytesInAllThreeModes()
+        public void RohdatenAnzeigenShowsTheRowsBytesInAllThreeModes()
         {
             MainForm form = ReceiveOne();
             NetList(form).Items[0].Selected = true;
@@ -367,7 +367,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A9_DiagnosticDirectoryGetsRawDatagramsAndTheLogAndDoubleClickClearsIt()
+        public void DiagnosticDirectoryGetsRawDatagramsAndTheLogAndDoubleClickClearsIt()
         {
             MainForm form = Open();
             using (new Dialogs(f =>
@@ -399,7 +399,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A10_SettingsComeBackAfterARestart()
+        public void SettingsComeBackAfterARestart()
         {
             MainForm form = Open();
             Ui.Set(form, "lastUsedDiagDir", this.dir);
@@ -428,7 +428,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void A11_SpeichernAndLoeschenFollowTheVisibleTabsRows()
+        public void SpeichernAndLoeschenFollowTheVisibleTabsRows()
         {
             MainForm form = ReceiveOne();
             TabControl tabs = Ui.Get<TabControl>(form, "tabControlUdpVersandViews");

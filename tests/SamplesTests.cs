@@ -9,7 +9,7 @@ using SamplesForm = Callerio.CallerioNet.Sdk.Samples.MainForm;
 namespace Callerio.Tests
 {
     /// <summary>
-    /// Jobs B1 to B10: the SDK sample's window against the master server stand-in, driven as a user
+    /// The SDK sample's window against the master server stand-in, driven as a user
     /// drives it. The stand-in's store lives as long as the test run, so each test uses names of
     /// its own.
     /// </summary>
@@ -107,7 +107,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B1_StartListsTheCommandsReadUserToSendData()
+        public void StartListsTheCommandsReadUserToSendData()
         {
             ComboBox commands = Ui.Get<ComboBox>(this.form, "comboBoxCommands");
 
@@ -119,7 +119,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B2_ConnectAndDisconnect()
+        public void ConnectAndDisconnect()
         {
             Button connect = Ui.Get<Button>(this.form, "buttonConnect");
 
@@ -135,7 +135,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B3_LoginNeedsTheRightCredentialsAndLogoffEndsTheSession()
+        public void LoginNeedsTheRightCredentialsAndLogoffEndsTheSession()
         {
             Connect();
             using (Dialogs dialogs = new Dialogs())
@@ -157,7 +157,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B4_AddReadModifyAndDeleteAUser()
+        public void AddReadModifyAndDeleteAUser()
         {
             LoggedOn();
 
@@ -173,7 +173,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B4_UserLookupNeedsACriterionAndANumericObjectId()
+        public void UserLookupNeedsACriterionAndANumericObjectId()
         {
             LoggedOn();
 
@@ -183,7 +183,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B5_UsersJoinAndLeaveGroupsAndTheCommonGroup()
+        public void UsersJoinAndLeaveGroupsAndTheCommonGroup()
         {
             LoggedOn();
             Run(Command.AddUser, "Displayname=B5 Anna");
@@ -205,7 +205,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B6_AddListReadRenameAndDeleteGroups()
+        public void AddListReadRenameAndDeleteGroups()
         {
             LoggedOn();
             Assert.Equal(new[] { "Command: AddGroup -> Response: Success" }, Run(Command.AddGroup, "Path=B6"));
@@ -230,7 +230,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B7_TimezoneCommandsAreAnswered()
+        public void TimezoneCommandsAreAnswered()
         {
             LoggedOn();
 
@@ -240,7 +240,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B8_NotificationsListWhatTheServerSends()
+        public void NotificationsListWhatTheServerSends()
         {
             LoggedOn();
 
@@ -258,7 +258,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B9_SendData()
+        public void SendData()
         {
             LoggedOn();
 
@@ -276,7 +276,7 @@ namespace Callerio.Tests
         }
 
         [Fact]
-        public void B10_DisconnectAndALostConnectionBothEndTheSessionCleanly()
+        public void DisconnectAndALostConnectionBothEndTheSessionCleanly()
         {
             LoggedOn();
             Assert.Equal(50, Ui.Get<Timer>(this.form, "sdkPoller").Interval);
