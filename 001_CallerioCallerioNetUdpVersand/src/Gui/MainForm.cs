@@ -244,10 +244,11 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
 
             // data.Fill() supplies the cells in the column order built by CreateResultView.
             ListViewItem lvi = new ListViewItem( data.Fill() );
+            // Net sources go to the net view, all others to the home view.
+            ListView view = ( UdpSource.CallerioNetTerminalServer == data.ParsedData.Source || UdpSource.CallerioNetConverterLan == data.ParsedData.Source ) ? this.listViewResultCallerioNet : this.listViewResultCallerioHome;
             // Invalid entries are shown in red; valid ones alternate between two greens.
             if ( data.ParsedData.IsValid() )
             {
-                ListView view = ( UdpSource.CallerioNetTerminalServer == data.ParsedData.Source || UdpSource.CallerioNetConverterLan == data.ParsedData.Source ) ? this.listViewResultCallerioNet : this.listViewResultCallerioHome;
                 if ( view.Items.Count % 2 == 0 )
                 {
                     lvi.BackColor = Color.LightGreen;
@@ -265,8 +266,7 @@ namespace Callerio.CallerioNet.UdpVersand.Gui
             // This routing must match the one in DissectRawData. Otherwise a row lands in the
             // other view, the row counts drift from the buffer counts, and the list worker re-adds
             // or skips entries.
-            if( UdpSource.CallerioNetTerminalServer == data.ParsedData.Source
-            ||  UdpSource.CallerioNetConverterLan == data.ParsedData.Source )
+            if( this.listViewResultCallerioNet == view )
             {
                 this.listViewResultCallerioNet.Items.Add( lvi );
                 if( ListViewTab.CallerioNet == this.curSelTab )
